@@ -40,11 +40,7 @@ public class DataTests : IClassFixture<Site.Fixture>
         void Test()
         {
             DBHelperAcc acc = new DBHelperAcc("acc");
-            DataTable tags = acc.GetTable("select * from Tags");
-            tags.Rows.Add(null, "a", 1);
-            tags.Rows.Add(null, "b", 5);
-            tags.Rows.Add(null, "c", 9);
-            acc.Update(tags);
+            Site.Seed("Tags", new object[] { null, "a", 1 }, new object[] { null, "b", 5 }, new object[] { null, "c", 9 });
             Assert.Equal(2, acc.Execute("update Tags set T_count = 0 where T_count > 2"));
             Assert.Equal(3, acc.GetInt("select count(*) from Tags where T_count < 2"));
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Web;
 using System.Web.Hosting;
@@ -35,6 +36,15 @@ public class Site : MarshalByRefObject
         HttpContext.Current = new HttpContext(new SimpleWorkerRequest("Default.aspx", "", new StringWriter()));
         try { test(); }
         catch (Exception e) { throw new Exception(e.ToString()); }
+    }
+
+    // 经 DBHelperAcc.Update 把 rows 加进 table（在 Run 里调用）
+    public static void Seed(string table, params object[][] rows)
+    {
+        DBHelperAcc acc = new DBHelperAcc();
+        DataTable t = acc.GetTable("select * from " + table);
+        foreach (object[] row in rows) t.Rows.Add(row);
+        acc.Update(t);
     }
 
     public static string Render(string page)

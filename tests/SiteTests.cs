@@ -1,8 +1,6 @@
 using System;
-using System.Data;
 using System.Web;
 using Blog.BLL;
-using Blog.DAL;
 using Xunit;
 
 public class SiteTests : IClassFixture<Site.Fixture>
@@ -10,27 +8,19 @@ public class SiteTests : IClassFixture<Site.Fixture>
     readonly Site site;
     public SiteTests(Site.Fixture fixture) { site = fixture.Site; }
 
-    static void Seed(string table, params object[][] rows)
-    {
-        DBHelperAcc acc = new DBHelperAcc();
-        DataTable t = acc.GetTable("select * from " + table);
-        foreach (object[] row in rows) t.Rows.Add(row);
-        acc.Update(t);
-    }
-
     [Fact]
     public void DefaultPageShowsSidebar()
     {
         site.Run(Test);
         void Test()
         {
-            Seed("Category", new object[] { null, "技术" }, new object[] { null, "a<b" }, new object[] { null, "空" });
-            Seed("user_log", new object[] { null, "技术" }, new object[] { null, "技术" }, new object[] { null, "a<b" });
-            Seed("Tags", new object[] { null, "t1", 3 }, new object[] { null, "t2", 9 }, new object[] { null, "t3", 1 },
+            Site.Seed("Category", new object[] { null, "技术" }, new object[] { null, "a<b" }, new object[] { null, "空" });
+            Site.Seed("user_log", new object[] { null, "技术" }, new object[] { null, "技术" }, new object[] { null, "a<b" });
+            Site.Seed("Tags", new object[] { null, "t1", 3 }, new object[] { null, "t2", 9 }, new object[] { null, "t3", 1 },
                 new object[] { null, "t4", 5 }, new object[] { null, "t5", 7 }, new object[] { null, "t6", 2 });
-            Seed("message", new object[] { null, 1, "abcdefgh", "12345678901234567890123", new DateTime(2026, 1, 2) },
+            Site.Seed("message", new object[] { null, 1, "abcdefgh", "12345678901234567890123", new DateTime(2026, 1, 2) },
                 new object[] { null, 0, "hidden", "x", new DateTime(2026, 1, 3) }, new object[] { null, 2, "bob", "hi", new DateTime(2026, 1, 1) });
-            Seed("Web_links", new object[] { null, "L1", "a.com", "d1", 1, new DateTime(2026, 1, 1) },
+            Site.Seed("Web_links", new object[] { null, "L1", "a.com", "d1", 1, new DateTime(2026, 1, 1) },
                 new object[] { null, "L2", "b.com", "d2", 0, new DateTime(2026, 1, 2) }, new object[] { null, "L3", "c.com", "d3", 1, new DateTime(2026, 1, 3) });
 
             string page = Site.Render("Default.aspx");
@@ -52,19 +42,19 @@ public class SiteTests : IClassFixture<Site.Fixture>
         site.Run(Test);
         void Test()
         {
-            Seed("users", new object[] { null, "admin", "secret" });
+            Site.Seed("users", new object[] { null, "admin", "secret" });
             Assert.True(adminbll.AdminLogin("admin", "secret"));
             Assert.Equal("admin", HttpContext.Current.Response.Cookies.Get("name").Value);
         }
     }
 
     [Fact]
-    public void AdminLoginRefusesWrongName()
+    public void AdminLoginRefusesWrongNameOrPassword()
     {
         site.Run(Test);
         void Test()
         {
-            Seed("users", new object[] { null, "root", "secret" });
+            Site.Seed("users", new object[] { null, "root", "secret" });
             Assert.False(adminbll.AdminLogin("root", "Secret"));
             Assert.False(adminbll.AdminLogin("nobody", "secret"));
             Assert.False(adminbll.AdminLogin("", ""));
