@@ -1,6 +1,6 @@
 // 替身（stand-in）：Access 的 OLE DB 提供程序（Jet/ACE）在 Mono 下没有，这里只实现 DBHelperAcc 用到的成员，
 // 把工作交给 SQLite（Mono.Data.Sqlite）。连接串的 Data Source 指数据库文件，Provider 忽略；
-// Access 的 "select top N ..." 改写成 SQLite 的 "... limit N"。
+// Access 的 "select top N ..." 改写成 SQLite 的 "... limit N"，"@@identity" 改写成 "last_insert_rowid()"。
 using System.Data.Common;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -45,7 +45,7 @@ namespace System.Data.OleDb
         public override string CommandText
         {
             get { return inner.CommandText; }
-            set { inner.CommandText = value == null ? null : Regex.Replace(value, @"^\s*select\s+top\s+(\d+)\s+(.*)$", "select $2 limit $1", RegexOptions.IgnoreCase | RegexOptions.Singleline); }
+            set { inner.CommandText = value == null ? null : Regex.Replace(value, @"^\s*select\s+top\s+(\d+)\s+(.*)$", "select $2 limit $1", RegexOptions.IgnoreCase | RegexOptions.Singleline).Replace("@@identity", "last_insert_rowid()"); }
         }
         public override int CommandTimeout { get { return inner.CommandTimeout; } set { inner.CommandTimeout = value; } }
         public override CommandType CommandType { get { return inner.CommandType; } set { inner.CommandType = value; } }

@@ -1,6 +1,8 @@
 using System;
 using System.Web;
 using Blog.BLL;
+using Blog.DAL;
+using Blog.Model;
 using Xunit;
 
 public class SiteTests : IClassFixture<Site.Fixture>
@@ -42,9 +44,14 @@ public class SiteTests : IClassFixture<Site.Fixture>
         site.Run(Test);
         void Test()
         {
-            Site.Seed("users", new object[] { null, "admin", "secret" });
+            Site.Seed("users", new object[] { null, "admin", "secret" }, new object[] { null, "guest", "guest" });
             Assert.True(adminbll.AdminLogin("admin", "secret"));
             Assert.Equal("admin", HttpContext.Current.Response.Cookies.Get("name").Value);
+
+            // 两个请求各取各的管理员，后取的不改动先取的
+            User admin = admindal.GetAdminUserByLoginName("admin");
+            Assert.Equal("guest", admindal.GetAdminUserByLoginName("guest").U_Pwd);
+            Assert.Equal("secret", admin.U_Pwd);
         }
     }
 

@@ -138,7 +138,7 @@ private void RowUpdated(object sender, System.Data.OleDb.OleDbRowUpdatedEventArg
         {
                 OleDbCommand cmd = e.Command.Connection.CreateCommand();
                 string key = e.Row.Table.ExtendedProperties["key"].ToString();
-                cmd.CommandText = "select max([" + key + "]) from [" + e.Row.Table.TableName + "]";
+                cmd.CommandText = "select @@identity";
                 e.Row[key] = int.Parse(cmd.ExecuteScalar().ToString());
         }
 }

@@ -6,7 +6,6 @@ namespace Blog.DAL
 {
     public static class admindal
     {
-        static User user = new User();
         static DBHelperAcc acc = new DBHelperAcc();
 
         public static User GetAdminUserByLoginName(string name)
@@ -15,6 +14,7 @@ namespace Blog.DAL
             DataTable dt = acc.GetTable(sql);
             if (dt.Rows.Count > 0)
             {
+                User user = new User();
                 user.U_name = dt.Rows[0]["U_name"].ToString();
                 user.U_Pwd = dt.Rows[0]["U_Pwd"].ToString();
                 return user;
