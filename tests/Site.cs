@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.Hosting;
 using Blog.DAL;
 
-// 测试用：把 005_BlogWeb 和测试程序集拷到临时目录，用 blog.sql 建新库，在 ASP.NET 应用程序域里运行测试代码。
+// 测试用：把 Blog.Web 和测试程序集拷到临时目录，用 blog.sql 建新库，在 ASP.NET 应用程序域里运行测试代码。
 public class Site : MarshalByRefObject
 {
     // 测试类的 IClassFixture：每个测试类一个站点、一个库
@@ -16,7 +16,7 @@ public class Site : MarshalByRefObject
 
     public static Site Start()
     {
-        string from = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../005_BlogWeb");
+        string from = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Blog.Web");
         string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         Directory.CreateDirectory(Path.Combine(dir, "App_Data"));
         Directory.CreateDirectory(Path.Combine(dir, "bin"));
