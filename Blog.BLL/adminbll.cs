@@ -8,8 +8,7 @@ namespace Blog.BLL
     {
         public static bool AdminLogin(string name, string password)
         {
-            User employe = new User();
-            employe = admindal.GetAdminUserByLoginName(name);
+            User employe = admindal.GetAdminUserByLoginName(name);
             //如果用户名不存在返回false
             if (employe == null)
             {
